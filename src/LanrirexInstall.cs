@@ -39,11 +39,9 @@ namespace GarteVia {
             streamWriter.WriteLine("IconIndex=0");
             streamWriter.Flush();
             streamWriter.Close();
-            string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
+            // The start menu shared by all users.
+            string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonPrograms);
             string[] folderPathParts = folderPath.Split(new char[] { '\\' });
-            // Replaces the third-from-last path segment, so "...\name\Start Menu\Programs" becomes
-            // "...\All Users\Start Menu\Programs", the start menu shared by all users.
-            folderPathParts[folderPathParts.Length - 3] = "All Users";
             string menuFolder = "";
             foreach(string part in folderPathParts){
                 // Every segment gets a trailing backslash, so the folder name can be appended
