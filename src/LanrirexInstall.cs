@@ -11,8 +11,7 @@ namespace GarteVia {
         private IContainer components;
 
         protected override void Dispose(bool disposing) {
-            bool flag = disposing && this.components != null;
-            if (flag) {
+            if (disposing && this.components != null) {
                 this.components.Dispose();
             }
 
